@@ -1,0 +1,216 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Counts checkpoint passes in i. Each lap is tags A, B, C, D in that order, so 12 passes make
+/// three laps.
+/// </summary>
+public class LapForMapTwo : MonoBehaviour
+{
+    public Text laptext;
+    public Text kittext;
+    public Text timetext;
+    public GameObject pausepanel;
+    public GameObject winpanel;
+    public GameObject timepanel;
+    public float timer;
+    int timer2;
+    public int donepoint;
+    public GameObject wrongtextpanel;
+    bool isColliding;
+    static int l = 0;
+    /// <summary>
+    /// i is static, so it is shared by every instance and kept across scene reloads. Start sets it
+    /// back to 0.
+    /// </summary>
+    static int i;
+    public int adbool;
+    void Start()
+    {
+        adbool = 1;
+        i = 0;
+        wrongtextpanel.SetActive(false);
+        isColliding = false;
+        pausepanel.SetActive(false);
+        winpanel.SetActive(false);
+        timepanel.SetActive(false);
+    }
+    void Update()
+    {
+
+        timer -= Time.deltaTime;
+        timer2 = (int)timer;
+        timetext.text = timer2.ToString();
+        print(donepoint);
+
+        // Passes 1 to 4 show lap 1, 5 to 8 show lap 2 and 9 to 12 show lap 3. At i = 0 the text
+        // keeps its scene value.
+        if (i <= 4 && i > 0)
+        {
+            laptext.text = (1).ToString();
+        }
+        if (i <= 8 && i > 4)
+        {
+            laptext.text = (2).ToString();
+        }
+        if (i <= 12 && i > 8)
+        {
+            laptext.text = (3).ToString();
+        }
+
+
+        kittext.text = PlayerPrefs.GetInt("toolkit").ToString();
+        // This runs every frame once the timer reaches zero, and adbool limits the interstitial to
+        // one showing.
+        if (timer <= 0)
+        {
+            timepanel.SetActive(true);
+            if (adbool == 1)
+            {
+                ShowAds.ShowInterstitial();
+                adbool = 0;
+            }
+            Time.timeScale = 0;
+        }
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+
+        // Further entries are ignored until OnTriggerExit clears the flag, so overlapping
+        // colliders count as one pass.
+        if (isColliding) { return; }
+
+        isColliding = true;
+
+        if (col.gameObject.tag == "A")
+        {
+            // i only advances on the next checkpoint in order. For example, A is accepted at i =
+            // 0, 4 or 8, after the previous lap's D.
+            if (i == 0 || i == 4 || i == 8)
+            {
+                i += 1;
+                print(i);
+            }
+
+            else if (gameObject.transform.position.z<-15)
+            {
+                // An out-of-order A only warns when z is between -30 and -15. Elsewhere it is
+                // ignored.
+                if (gameObject.transform.position.z>-30)
+                {
+                    StartCoroutine(wrongtext());
+                }
+            }
+        }
+
+        if (col.gameObject.tag == "B")
+        {
+            if (i == 1 || i == 5 || i == 9)
+            {
+                i += 1;
+                print(i);
+            }
+
+            else if (gameObject.transform.position.z<180)
+            {
+                // Out-of-order B and C only warn inside the z band 163 to 180.
+                if (gameObject.transform.position.z>163)
+                {
+                    StartCoroutine(wrongtext());
+                }
+            }
+
+        }
+        if (col.gameObject.tag == "C")
+        {
+            if (i == 2 || i == 6 || i == 10)
+            {
+                i += 1;
+                print(i);
+            }
+
+            else if (gameObject.transform.position.z<180)
+            {
+                if (gameObject.transform.position.z>163)
+                {
+                    StartCoroutine(wrongtext());
+                }
+            }
+
+        }
+        if (col.gameObject.tag == "D")
+        {
+            if (i == 3 || i == 7 || i == 11)
+            {
+                i += 1;
+                print(i);
+            }
+            else if (gameObject.transform.position.z<82)
+            {
+                // An out-of-order D warns whenever z is below 82.
+                StartCoroutine(wrongtext());
+            }
+
+        }
+
+        // The twelfth pass pays 2000 money and freezes time.
+        if (i == 12)
+        {
+            winpanel.SetActive(true);
+            PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 2000);
+            if (adbool == 1)
+            {
+                adbool = 0;
+            }
+            Time.timeScale = 0;
+        }
+    }
+
+    void OnTriggerExit(Collider col)
+    {
+
+        isColliding = false;
+    }
+
+    /// <summary>
+    /// WaitForSeconds uses scaled time, so the warning stays up while timeScale is 0.
+    /// </summary>
+    IEnumerator wrongtext()
+    {
+        wrongtextpanel.SetActive(true);
+        yield return new WaitForSeconds(2);
+        wrongtextpanel.SetActive(false);
+    }
+
+
+
+
+    public void pause()
+    {
+        ShowAds.ShowUnityadd();
+        pausepanel.SetActive(true);
+        Time.timeScale = 0;
+    }
+    public void resume()
+    {
+        pausepanel.SetActive(false);
+        Time.timeScale = 1;
+
+    }
+    public void restart()
+    {
+        // timeScale is restored before the reload because it persists across scenes.
+        Time.timeScale = 1;
+
+        Application.LoadLevel(Application.loadedLevel);
+    }
+    public void home()
+    {
+        Application.LoadLevel(1);
+        Time.timeScale = 1;
+
+    }
+
+}
