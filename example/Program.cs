@@ -45,8 +45,9 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int frames = 1;
-        MethodInfo button = words.Length == 2 ? script.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) : null;
-        if (words.Length == 2 && words[0] == "click" && button != null)
+        MethodInfo button = words.Length == 2 && words[0] == "click"
+            ? script.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) : null;
+        if (button != null)
             button.Invoke(script, null);
         else if (words.Length == 2 && words[0] == "key" && Enum.TryParse(words[1], out KeyCode key))
             Engine.KeyUp(key);
