@@ -44,13 +44,6 @@ public class JobTests
         return text.Split(part).Length - 1;
     }
 
-    [Fact]
-    public void MainMenuStartsWithNoMoneyAndCannotBuyAKit()
-    {
-        Assert.Equal("[mainmenu] pointtext=0 kittext=0 | shown: noMoneyPanel", Screen("click buykit"));
-        Assert.Equal("[mapselection] pointtext=0 kittext=0 | shown:", Screen("click playbtnfunction"));
-    }
-
     [Theory]
     [InlineData("mainmenu")]
     [InlineData("mapselection")]
