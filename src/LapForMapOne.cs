@@ -20,7 +20,7 @@ public class LapForMapOne : MonoBehaviour
 
     public float timer;
 
-    int timer2;
+    int secondsLeft;
 
     public int donepoint;
 
@@ -32,7 +32,7 @@ public class LapForMapOne : MonoBehaviour
     /// Static, so one count is shared by every instance and survives scene reloads; Start resets it
     /// to 0.
     /// </summary>
-    static int i;
+    static int checkpointsPassed;
 
     public int adbool;
 
@@ -47,12 +47,12 @@ public class LapForMapOne : MonoBehaviour
 
         if (col.gameObject.tag == "A")
         {
-            // i is checkpoints passed, four per lap in order A, B, C, D; A is expected at 0, 4 and
-            // 8.
-            if (i == 0 || i == 4 || i == 8)
+            // checkpointsPassed counts four per lap, in order A, B, C, D; A is expected at 0, 4
+            // and 8.
+            if (checkpointsPassed == 0 || checkpointsPassed == 4 || checkpointsPassed == 8)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
 
             }
              else if( transform.position.z < -15)
@@ -69,10 +69,10 @@ public class LapForMapOne : MonoBehaviour
 
         if (col.gameObject.tag == "B")
         {
-            if (i == 1 || i == 5 || i == 9)
+            if (checkpointsPassed == 1 || checkpointsPassed == 5 || checkpointsPassed == 9)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
             }
              else if (transform.position.z < 180)
             {
@@ -87,10 +87,10 @@ public class LapForMapOne : MonoBehaviour
         {
 
 
-            if (i == 2 || i == 6 || i == 10)
+            if (checkpointsPassed == 2 || checkpointsPassed == 6 || checkpointsPassed == 10)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
             }
              else if (transform.position.z < 180)
             {
@@ -104,10 +104,10 @@ public class LapForMapOne : MonoBehaviour
         if (col.gameObject.tag == "D")
         {
 
-            if (i == 3 || i == 7 || i == 11)
+            if (checkpointsPassed == 3 || checkpointsPassed == 7 || checkpointsPassed == 11)
             {
-                i = i + 1;
-                print(i);
+                checkpointsPassed = checkpointsPassed + 1;
+                print(checkpointsPassed);
             }
              else if (transform.position.z < -30) 
             {
@@ -115,8 +115,9 @@ public class LapForMapOne : MonoBehaviour
             }
         }
 
-        // i reaches 12 after the third D, which wins the race and adds 1000 money.
-        if (i == 12)
+        // checkpointsPassed reaches 12 after the third D, which wins the race and
+        // adds 1000 money.
+        if (checkpointsPassed == 12)
         {
             winpanel.SetActive(true);
             PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 1000);
@@ -153,7 +154,7 @@ public class LapForMapOne : MonoBehaviour
     void Start()
     {
         adbool = 1;
-         i = 0;
+         checkpointsPassed = 0;
         wrongtextpanel.SetActive(false);
         isColliding = false;
         pausepanel.SetActive(false);
@@ -167,20 +168,20 @@ public class LapForMapOne : MonoBehaviour
     {
         timer = timer - Time.deltaTime;
         // The cast truncates, so 12.7 shows as 12.
-        timer2 = (int)timer;
-        timetext.text = timer2.ToString();
+        secondsLeft = (int)timer;
+        timetext.text = secondsLeft.ToString();
         print(donepoint);
-        // i from 1 to 4 shows lap 1, 5 to 8 lap 2, and 9 to 12 lap 3. At 0 the text is left as it
-        // was.
-        if ( i<=4 && i>0)
+        // checkpointsPassed from 1 to 4 shows lap 1, 5 to 8 lap 2, and 9 to 12 lap 3. At 0 the
+        // text is left as it was.
+        if ( checkpointsPassed<=4 && checkpointsPassed>0)
         {
             laptext.text = 1.ToString();
         }
-        if (i <= 8 && i > 4)
+        if (checkpointsPassed <= 8 && checkpointsPassed > 4)
         {
             laptext.text = 2.ToString();
         }
-        if (i <= 12 && i > 8)
+        if (checkpointsPassed <= 12 && checkpointsPassed > 8)
         {
             laptext.text = 3.ToString();
         }

@@ -20,7 +20,7 @@ public class LapForMapThree : MonoBehaviour
 
     public float timer;
 
-    int timer2;
+    int secondsLeft;
 
     public int donepoint;
 
@@ -32,7 +32,7 @@ public class LapForMapThree : MonoBehaviour
     /// Static, so one count is shared by every instance and survives scene reloads; Start resets it
     /// to 0.
     /// </summary>
-    static int i;
+    static int checkpointsPassed;
 
     public int adbool;
 
@@ -47,12 +47,12 @@ public class LapForMapThree : MonoBehaviour
 
         if (col.gameObject.tag == "A")
         {
-            // i is checkpoints passed, four per lap in order A, B, C, D; A is expected at 0, 4 and
-            // 8.
-            if (i == 0 || i == 4 || i == 8)
+            // checkpointsPassed counts four per lap, in order A, B, C, D; A is expected at 0, 4
+            // and 8.
+            if (checkpointsPassed == 0 || checkpointsPassed == 4 || checkpointsPassed == 8)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
 
             }
             else if (transform.position.z < 8925)
@@ -71,10 +71,10 @@ public class LapForMapThree : MonoBehaviour
 
         if (col.gameObject.tag == "B")
         {
-            if (i == 1 || i == 5 || i == 9)
+            if (checkpointsPassed == 1 || checkpointsPassed == 5 || checkpointsPassed == 9)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
             }
             else if (transform.position.z < 8755)
             {
@@ -91,10 +91,10 @@ public class LapForMapThree : MonoBehaviour
         {
 
 
-            if (i == 2 || i == 6 || i == 10)
+            if (checkpointsPassed == 2 || checkpointsPassed == 6 || checkpointsPassed == 10)
             {
-                i++;
-                print(i);
+                checkpointsPassed++;
+                print(checkpointsPassed);
             }
             else if (transform.position.z < 8820)
             {
@@ -109,10 +109,10 @@ public class LapForMapThree : MonoBehaviour
         if (col.gameObject.tag == "D")
         {
 
-            if (i == 3 || i == 7 || i == 11)
+            if (checkpointsPassed == 3 || checkpointsPassed == 7 || checkpointsPassed == 11)
             {
-                i = i + 1;
-                print(i);
+                checkpointsPassed = checkpointsPassed + 1;
+                print(checkpointsPassed);
             }
             else if (transform.position.z < 8930)
             {
@@ -124,8 +124,9 @@ public class LapForMapThree : MonoBehaviour
             }
         }
 
-        // i reaches 12 after the third D, which wins the race and adds 5000 money.
-        if (i == 12)
+        // checkpointsPassed reaches 12 after the third D, which wins the race and
+        // adds 5000 money.
+        if (checkpointsPassed == 12)
         {
             winpanel.SetActive(true);
             PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 5000);
@@ -163,7 +164,7 @@ public class LapForMapThree : MonoBehaviour
     void Start()
     {
         adbool = 1;
-        i = 0;
+        checkpointsPassed = 0;
         wrongtextpanel.SetActive(false);
         isColliding = false;
         pausepanel.SetActive(false);
@@ -177,20 +178,20 @@ public class LapForMapThree : MonoBehaviour
     {
         timer = timer - Time.deltaTime;
         // The cast truncates, so 12.7 shows as 12.
-        timer2 = (int)timer;
-        timetext.text = timer2.ToString();
+        secondsLeft = (int)timer;
+        timetext.text = secondsLeft.ToString();
         print(donepoint);
-        // i from 1 to 4 shows lap 1, 5 to 8 lap 2, and 9 to 12 lap 3. At 0 the text is left as it
-        // was.
-        if (i <= 4 && i > 0)
+        // checkpointsPassed from 1 to 4 shows lap 1, 5 to 8 lap 2, and 9 to 12 lap 3. At 0 the
+        // text is left as it was.
+        if (checkpointsPassed <= 4 && checkpointsPassed > 0)
         {
             laptext.text = 1.ToString();
         }
-        if (i <= 8 && i > 4)
+        if (checkpointsPassed <= 8 && checkpointsPassed > 4)
         {
             laptext.text = 2.ToString();
         }
-        if (i <= 12 && i > 8)
+        if (checkpointsPassed <= 12 && checkpointsPassed > 8)
         {
             laptext.text = 3.ToString();
         }
@@ -210,7 +211,7 @@ public class LapForMapThree : MonoBehaviour
         }
         // The win panel and the frozen time are set again every frame once all twelve checkpoints
         // are passed.
-        if (i == 12)
+        if (checkpointsPassed == 12)
         {
             Time.timeScale = 0;
             winpanel.SetActive(true);

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Counts checkpoint passes in i. Each lap is tags A, B, C, D in that order, so 12 passes make
+/// Counts checkpoint passes. Each lap is tags A, B, C, D in that order, so 12 passes make
 /// three laps.
 /// </summary>
 public class LapForMapTwo : MonoBehaviour
@@ -15,21 +15,21 @@ public class LapForMapTwo : MonoBehaviour
     public GameObject winpanel;
     public GameObject timepanel;
     public float timer;
-    int timer2;
+    int secondsLeft;
     public int donepoint;
     public GameObject wrongtextpanel;
     bool isColliding;
     static int l = 0;
     /// <summary>
-    /// i is static, so it is shared by every instance and kept across scene reloads. Start sets it
-    /// back to 0.
+    /// checkpointsPassed is static, so it is shared by every instance and kept across scene
+    /// reloads. Start sets it back to 0.
     /// </summary>
-    static int i;
+    static int checkpointsPassed;
     public int adbool;
     void Start()
     {
         adbool = 1;
-        i = 0;
+        checkpointsPassed = 0;
         wrongtextpanel.SetActive(false);
         isColliding = false;
         pausepanel.SetActive(false);
@@ -40,21 +40,21 @@ public class LapForMapTwo : MonoBehaviour
     {
 
         timer -= Time.deltaTime;
-        timer2 = (int)timer;
-        timetext.text = timer2.ToString();
+        secondsLeft = (int)timer;
+        timetext.text = secondsLeft.ToString();
         print(donepoint);
 
-        // Passes 1 to 4 show lap 1, 5 to 8 show lap 2 and 9 to 12 show lap 3. At i = 0 the text
-        // keeps its scene value.
-        if (i <= 4 && i > 0)
+        // Passes 1 to 4 show lap 1, 5 to 8 show lap 2 and 9 to 12 show lap 3. At 0 the text keeps its
+        // scene value.
+        if (checkpointsPassed <= 4 && checkpointsPassed > 0)
         {
             laptext.text = (1).ToString();
         }
-        if (i <= 8 && i > 4)
+        if (checkpointsPassed <= 8 && checkpointsPassed > 4)
         {
             laptext.text = (2).ToString();
         }
-        if (i <= 12 && i > 8)
+        if (checkpointsPassed <= 12 && checkpointsPassed > 8)
         {
             laptext.text = (3).ToString();
         }
@@ -86,12 +86,12 @@ public class LapForMapTwo : MonoBehaviour
 
         if (col.gameObject.tag == "A")
         {
-            // i only advances on the next checkpoint in order. For example, A is accepted at i =
-            // 0, 4 or 8, after the previous lap's D.
-            if (i == 0 || i == 4 || i == 8)
+            // checkpointsPassed only advances on the next checkpoint in order. For example, A
+            // is accepted at 0, 4 or 8, after the previous lap's D.
+            if (checkpointsPassed == 0 || checkpointsPassed == 4 || checkpointsPassed == 8)
             {
-                i += 1;
-                print(i);
+                checkpointsPassed += 1;
+                print(checkpointsPassed);
             }
 
             else if (gameObject.transform.position.z<-15)
@@ -107,10 +107,10 @@ public class LapForMapTwo : MonoBehaviour
 
         if (col.gameObject.tag == "B")
         {
-            if (i == 1 || i == 5 || i == 9)
+            if (checkpointsPassed == 1 || checkpointsPassed == 5 || checkpointsPassed == 9)
             {
-                i += 1;
-                print(i);
+                checkpointsPassed += 1;
+                print(checkpointsPassed);
             }
 
             else if (gameObject.transform.position.z<180)
@@ -125,10 +125,10 @@ public class LapForMapTwo : MonoBehaviour
         }
         if (col.gameObject.tag == "C")
         {
-            if (i == 2 || i == 6 || i == 10)
+            if (checkpointsPassed == 2 || checkpointsPassed == 6 || checkpointsPassed == 10)
             {
-                i += 1;
-                print(i);
+                checkpointsPassed += 1;
+                print(checkpointsPassed);
             }
 
             else if (gameObject.transform.position.z<180)
@@ -142,10 +142,10 @@ public class LapForMapTwo : MonoBehaviour
         }
         if (col.gameObject.tag == "D")
         {
-            if (i == 3 || i == 7 || i == 11)
+            if (checkpointsPassed == 3 || checkpointsPassed == 7 || checkpointsPassed == 11)
             {
-                i += 1;
-                print(i);
+                checkpointsPassed += 1;
+                print(checkpointsPassed);
             }
             else if (gameObject.transform.position.z<82)
             {
@@ -156,7 +156,7 @@ public class LapForMapTwo : MonoBehaviour
         }
 
         // The twelfth pass pays 2000 money and freezes time.
-        if (i == 12)
+        if (checkpointsPassed == 12)
         {
             winpanel.SetActive(true);
             PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 2000);
