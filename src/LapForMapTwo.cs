@@ -19,7 +19,6 @@ public class LapForMapTwo : MonoBehaviour
     public int donepoint;
     public GameObject wrongtextpanel;
     bool isColliding;
-    static int l = 0;
     /// <summary>
     /// checkpointsPassed is static, so it is shared by every instance and kept across scene
     /// reloads. Start sets it back to 0.

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class bgmusicrepeat : MonoBehaviour
 {
-
-    public bgmusicrepeat()
-    {
-
-    }
     /// <summary>
     /// The first copy survives scene loads. A later copy finds more than one instance and destroys
     /// itself.
