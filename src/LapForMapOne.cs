@@ -115,8 +115,7 @@ public class LapForMapOne : MonoBehaviour
             }
         }
 
-        // checkpointsPassed reaches 12 after the third D, which wins the race and
-        // adds 1000 money.
+        // checkpointsPassed reaches 12 after the third D, which wins the race and adds 1000 money.
         if (checkpointsPassed == 12)
         {
             winpanel.SetActive(true);

@@ -124,8 +124,7 @@ public class LapForMapThree : MonoBehaviour
             }
         }
 
-        // checkpointsPassed reaches 12 after the third D, which wins the race and
-        // adds 5000 money.
+        // checkpointsPassed reaches 12 after the third D, which wins the race and adds 5000 money.
         if (checkpointsPassed == 12)
         {
             winpanel.SetActive(true);

@@ -43,8 +43,8 @@ public class LapForMapTwo : MonoBehaviour
         timetext.text = secondsLeft.ToString();
         print(donepoint);
 
-        // Passes 1 to 4 show lap 1, 5 to 8 show lap 2 and 9 to 12 show lap 3. At 0 the text keeps its
-        // scene value.
+        // Passes 1 to 4 show lap 1, 5 to 8 show lap 2 and 9 to 12 show lap 3. At 0 the text
+        // keeps its scene value.
         if (checkpointsPassed <= 4 && checkpointsPassed > 0)
         {
             laptext.text = (1).ToString();
